@@ -203,9 +203,8 @@ public class AI_HitableZone : AI_GameElement
 
 		if ( !bHitable )
 		{
-			// Sets 255 rather than 1; the next blink frame clamps green back to 1, but blue stays
-			// high and keeps climbing.
-			cVulnerabilityColor.g = cVulnerabilityColor.b = 255.0f;
+			// Colours run from 0 to 1: back to white, and the blink goes on from there.
+			cVulnerabilityColor.g = cVulnerabilityColor.b = 1.0f;
 		}
 	}
 

@@ -73,6 +73,11 @@ public class AI_Lift : MonoBehaviour
 		
 		StateMethod = EnterIdle;
 
+		if ( scrptInterruptor != null )
+		{
+			scrptInterruptor.interruptorActivated += LiftNext;
+		}
+
 		InitSound();
 	}
 	

@@ -187,11 +187,11 @@ public class TWEAK_Boss3_1Event : TWEAK_BossEvent
 
 	public void MotorFast()
 	{
-		// bMotorIsSlow is never changed, so MotorFast always switches and MotorSlow always returns
-		// early.
+		// Each call switches only from the other speed.
 		if (!bMotorIsSlow)
 			return;
 
+		bMotorIsSlow = false;
 		asMotorLoopSlow.Stop();
 		asMotorLoopFast.Play();
 	}
@@ -201,6 +201,7 @@ public class TWEAK_Boss3_1Event : TWEAK_BossEvent
 		if (bMotorIsSlow)
 			return;
 
+		bMotorIsSlow = true;
 		asMotorLoopSlow.Play();
 		asMotorLoopFast.Stop();
 	}
