@@ -111,8 +111,6 @@ namespace UnityEngine
 
 		public static Vector3 operator *( Vector3 _a, float _f ) { return new Vector3( _a.x * _f, _a.y * _f, _a.z * _f ); }
 
-		public static Vector3 operator *( float _f, Vector3 _a ) { return _a * _f; }
-
 		public static Vector3 operator /( Vector3 _a, float _f ) { return new Vector3( _a.x / _f, _a.y / _f, _a.z / _f ); }
 
 		public static bool operator ==( Vector3 _a, Vector3 _b ) { return ( _a - _b ).sqrMagnitude < 1e-10f; }
@@ -152,7 +150,7 @@ namespace UnityEngine
 		public static Quaternion identity { get { return new Quaternion( 0, 0, 0, 1 ); } }
 
 
-		public static Quaternion AngleAxis( float _angle, Vector3 _axis )
+		private static Quaternion AngleAxis( float _angle, Vector3 _axis )
 		{
 			double dHalf = _angle * Math.PI / 360.0;
 			Vector3 v = _axis.normalized * (float)Math.Sin( dHalf );
