@@ -33,7 +33,7 @@ public static class Program
 
 			foreach ( AI_Item scrptPickup in new AI_Item[] { scrptItem, scrptSecret } )
 			{
-				if ( scrptPickup.collider.enabled && Vector3.Distance( scrptPickup.transform.position, vPlayer ) < 1 )
+				if ( scrptPickup != null && scrptPickup.collider.enabled && Vector3.Distance( scrptPickup.transform.position, vPlayer ) < 1 )
 				{
 					scrptPickup.gameObject.SendMessage( "OnTriggerEnter", colPlayer );
 				}
@@ -61,6 +61,6 @@ public static class Program
 			}
 		}
 
-		Debug.Log( "Player at " + scrptPlayer.transform.position + ", life " + scrptLife.iLife );
+		Debug.Log( "Player at " + scrptPlayer.transform.position + ", life " + scrptLife.iLife + ", item " + ( scrptItem != null ? "still in the level" : "gone" ) );
 	}
 }

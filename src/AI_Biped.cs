@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The character: walks along x, turns, crouches, climbs ladders and fires its weapon. It takes no
-/// control while deactivated or dead, and dies with its life handler.
+/// control while deactivated or dead, and dies with its life handler; a dead biped stays.
 /// </summary>
 [RequireComponent(typeof(GST_LifeHandler))]
 public class AI_Biped : AI_GameElement
@@ -204,7 +204,8 @@ public class AI_Biped : AI_GameElement
 
 	public void Fire( bool _bFire )
 	{
-		if ( CanControl() && scrptWeapon != null )
+		// Letting go always reaches the weapon, so no trigger stays held while the biped is off.
+		if ( ( CanControl() || !_bFire ) && scrptWeapon != null )
 		{
 			scrptWeapon.Fire( _bFire, iBulletLayer, false );
 		}
@@ -241,8 +242,6 @@ public class AI_Biped : AI_GameElement
 
 		iState = STATE_DEAD;
 		StateMethod = Idle;
-
-		CallBeforeDestroy();
 	}
 
 

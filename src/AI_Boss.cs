@@ -4,8 +4,8 @@ public delegate void BossEvent( object sender );
 
 /// <summary>
 /// A boss with its hitable zones below it: the other zones are hitable first; when they have all
-/// fallen the main zone turns hitable, and its fall kills the boss. The fight plays its animations
-/// in turn.
+/// fallen (at Start when there are none) the main zone turns hitable, and its fall kills the boss.
+/// The fight plays its animations in turn.
 /// </summary>
 public class AI_Boss : MonoBehaviour
 {
@@ -46,6 +46,11 @@ public class AI_Boss : MonoBehaviour
 			{
 				iZonesLeft++;
 			}
+		}
+
+		if ( iZonesLeft == 0 && scrptMainZone != null )
+		{
+			scrptMainZone.SetHitable( true );
 		}
 
 		if ( sAnimations.Length > 0 )

@@ -53,10 +53,13 @@ public class AI_GameElement : MonoBehaviour
 
 
 	/// <summary>
-	/// An element the pool handed out goes back to it; an element placed in the level stays.
+	/// An element the pool handed out goes back to it; an element placed in the level is destroyed.
 	/// </summary>
 	protected virtual void CallBeforeDestroy()
 	{
-		scrptPoolManager.ReleaseObject( this );
+		if ( !scrptPoolManager.ReleaseObject( this ) )
+		{
+			Destroy( gameObject );
+		}
 	}
 }

@@ -90,8 +90,9 @@ public class AI_SecurityCamera : MonoBehaviour
 	
 	void	LookAtTarget()
 	{
-		// Vector2.Angle uses only x and y, so the sweep limit is measured in the XY plane.
-		if(Vector2.Angle(-trsfObject.forward, vOriginDirVector) < iSweepRange)
+		// Vector2.Angle uses only x and y, so the sweep limit is measured in the XY plane; the
+		// target's direction is tested, as in MayDetect.
+		if(Vector2.Angle(trsfObject.position - trsfTarget.position, vOriginDirVector) < iSweepRange)
 		{
 			Quaternion rotTmp = Quaternion.LookRotation(trsfTarget.position - trsfObject.position, Vector3.forward);
 			trsfObject.rotation	= Quaternion.Slerp(trsfObject.rotation, rotTmp, Time.deltaTime * fLookAtSpeed);

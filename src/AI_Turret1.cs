@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Turret that turns toward the player, waits fSpotTime, fires only with a clear line of sight and
-/// near alignment, and comes back 2 seconds after dying.
+/// near alignment, and is removed 2 seconds after dying.
 /// </summary>
 public class AI_Turret1 : AI_GameElement
 {
@@ -131,7 +131,8 @@ public class AI_Turret1 : AI_GameElement
 		StartCoroutine(DelayDestroy());
 	}
 	/// <summary>
-	/// After 2 seconds the turret is shown again, the weapon re-enabled and base cleanup runs.
+	/// After 2 seconds the turret is shown again and the weapon re-enabled, so that a pooled one is
+	/// ready for its next use; base cleanup then pools or removes it.
 	/// </summary>
 	IEnumerator	DelayDestroy()
 	{

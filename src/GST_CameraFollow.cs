@@ -10,9 +10,9 @@ public class GST_CameraFollow : MonoBehaviour
 
 	public Transform		trsfTarget;
 
-	public Vector3			vTargetOffset		= Vector3.up;					// where it looks, from the target
+	public Vector3			vTargetOffset		= new Vector3( 0, 2, -10 );		// where it stands, from the target
 
-	public Vector3			vCameraOffSet		= new Vector3( 0, 2, -10 );		// where it stands, from the target
+	public Vector3			vLookOffset			= Vector3.up;					// where it looks, from the target
 
 	public float			fFollowSpeed		= 5.0f;
 
@@ -23,9 +23,9 @@ public class GST_CameraFollow : MonoBehaviour
 
 	private delegate void	FState();
 
-	private Vector3			vNewCameraOffSet;
-
 	private Vector3			vNewTargetOffset;
+
+	private Vector3			vNewLookOffset;
 
 	private float			fTransitionSpeed;
 
@@ -79,21 +79,21 @@ public class GST_CameraFollow : MonoBehaviour
 	{
 		if ( bTransition )
 		{
-			vCameraOffSet = Vector3.Lerp( vCameraOffSet, vNewCameraOffSet, fTransitionSpeed * Time.deltaTime );
 			vTargetOffset = Vector3.Lerp( vTargetOffset, vNewTargetOffset, fTransitionSpeed * Time.deltaTime );
+			vLookOffset = Vector3.Lerp( vLookOffset, vNewLookOffset, fTransitionSpeed * Time.deltaTime );
 
-			if ( ( vCameraOffSet - vNewCameraOffSet ).sqrMagnitude < 0.0001f && ( vTargetOffset - vNewTargetOffset ).sqrMagnitude < 0.0001f )
+			if ( ( vTargetOffset - vNewTargetOffset ).sqrMagnitude < 0.0001f && ( vLookOffset - vNewLookOffset ).sqrMagnitude < 0.0001f )
 			{
-				vCameraOffSet = vNewCameraOffSet;
 				vTargetOffset = vNewTargetOffset;
+				vLookOffset = vNewLookOffset;
 				bTransition = false;
 			}
 		}
 
 		if ( trsfTarget != null )
 		{
-			transform.position = Vector3.Lerp( transform.position, trsfTarget.position + vCameraOffSet, fFollowSpeed * Time.deltaTime );
-			transform.LookAt( trsfTarget.position + vTargetOffset );
+			transform.position = Vector3.Lerp( transform.position, trsfTarget.position + vTargetOffset, fFollowSpeed * Time.deltaTime );
+			transform.LookAt( trsfTarget.position + vLookOffset );
 		}
 	}
 
@@ -112,8 +112,8 @@ public class GST_CameraFollow : MonoBehaviour
 
 	public void ChangeOffSet( Vector3 _vCameraOffSet, float _fSpeed, Vector3 _vTargetOffset )
 	{
-		vNewCameraOffSet = _vCameraOffSet;
-		vNewTargetOffset = _vTargetOffset;
+		vNewTargetOffset = _vCameraOffSet;
+		vNewLookOffset = _vTargetOffset;
 		fTransitionSpeed = _fSpeed;
 		bTransition = true;
 	}

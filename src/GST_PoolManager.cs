@@ -50,14 +50,22 @@ public class GST_PoolManager : MonoBehaviour
 
 
 	/// <summary>
-	/// Takes back an element this pool made, switched off until it is handed out again.
+	/// Takes back an element this pool made, switched off until it is handed out again; false for an
+	/// element it did not make.
 	/// </summary>
-	public void ReleaseObject( AI_GameElement _scrptElement )
+	public bool ReleaseObject( AI_GameElement _scrptElement )
 	{
-		if ( dicMadeObjects.ContainsKey( _scrptElement ) && !lFreeObjects.Contains( _scrptElement ) )
+		if ( !dicMadeObjects.ContainsKey( _scrptElement ) )
+		{
+			return false;
+		}
+
+		if ( !lFreeObjects.Contains( _scrptElement ) )
 		{
 			_scrptElement.gameObject.SetActiveRecursively( false );
 			lFreeObjects.Add( _scrptElement );
 		}
+
+		return true;
 	}
 }

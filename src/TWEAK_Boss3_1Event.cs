@@ -17,7 +17,6 @@ public class TWEAK_Boss3_1Event : TWEAK_BossEvent
 	private AudioSource asDrillLoop;
 	private AudioSource asMotorLoopSlow;
 	private AudioSource asMotorLoopFast;
-	private bool bMotorIsSlow;
 	private bool bTiltUp = true;
 	private bool bTilting;
 	private GameObject goLightPlane;
@@ -43,7 +42,6 @@ public class TWEAK_Boss3_1Event : TWEAK_BossEvent
 		base.Start();
 		this.iBulletLayer = LayerMask.NameToLayer("BulletEnemy");
 		this.bDrillerAlive = true;
-		this.bMotorIsSlow = true;
 		scrptParticle = GST_StaticFunctions.GetVariableStore().scrptParticle;
 		// Smoke starts switched off and only turns on once the drill has lost 20% of its life.
 		peSmokeDrill.minEmission = peSmokeDrill.maxEmission = 0;
@@ -187,21 +185,19 @@ public class TWEAK_Boss3_1Event : TWEAK_BossEvent
 
 	public void MotorFast()
 	{
-		// Each call switches only from the other speed.
-		if (!bMotorIsSlow)
+		// Each call switches unless its own loop already plays.
+		if (asMotorLoopFast.isPlaying)
 			return;
 
-		bMotorIsSlow = false;
 		asMotorLoopSlow.Stop();
 		asMotorLoopFast.Play();
 	}
 
 	public void MotorSlow()
 	{
-		if (bMotorIsSlow)
+		if (asMotorLoopSlow.isPlaying)
 			return;
 
-		bMotorIsSlow = true;
 		asMotorLoopSlow.Play();
 		asMotorLoopFast.Stop();
 	}

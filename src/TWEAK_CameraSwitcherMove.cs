@@ -20,6 +20,8 @@ public class TWEAK_CameraSwitcherMove : MonoBehaviour {
 	
 	private Vector3 vMoveStep;
 	
+	private float fEndTime;
+	
 	#endregion
 	public void ActivateCameraSwitch () {
 		scrptVariableStore = GST_StaticFunctions.GetVariableStore();
@@ -28,6 +30,7 @@ public class TWEAK_CameraSwitcherMove : MonoBehaviour {
 		// Gives the per-second step so that the whole vEndOffset is covered in fDuration; a zero
 		// duration gives an infinite step.
 		vMoveStep = vEndOffset / fDuration;
+		fEndTime = Time.time + fDuration;
 		
 		StateMethod = new FState(MoveCamera);
 		
@@ -42,10 +45,13 @@ public class TWEAK_CameraSwitcherMove : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The camera keeps moving and never stops on its own after fDuration.
+	/// The camera moves each frame until fDuration has passed, then stops.
 	/// </summary>
 	private void MoveCamera() {
 		scrptVariableStore.camCamera.transform.Translate(vMoveStep * Time.smoothDeltaTime);
+		if(Time.time >= fEndTime) {
+			StateMethod = null;
+		}
 	}
 	
 	private void ActivateCamera() {

@@ -128,7 +128,8 @@ namespace UnityEngine
 
 
 	/// <summary>
-	/// Ray casts against the enabled sphere and box colliders (boxes axis-aligned) of active objects.
+	/// Ray casts against the enabled sphere and box colliders (boxes axis-aligned) of active objects; as
+	/// in Unity, a collider that holds the ray's origin is not hit.
 	/// </summary>
 	public static class Physics
 	{
@@ -190,7 +191,7 @@ namespace UnityEngine
 					return -1;
 				}
 				float fHalfChord = (float)Math.Sqrt( fRadius2 - fSide );
-				return fAlong - fHalfChord >= 0 ? fAlong - fHalfChord : fAlong + fHalfChord;
+				return fAlong - fHalfChord >= 0 ? fAlong - fHalfChord : -1;
 			}
 
 			BoxCollider box = _col as BoxCollider;
@@ -207,8 +208,10 @@ namespace UnityEngine
 			float[] tMax = { vMax.x, vMax.y, vMax.z };
 			float fNear = 0;
 			float fFar = float.MaxValue;
+			bool bInside = true;
 			for ( int i = 0; i < 3; i++ )
 			{
+				bInside &= tOrigin[i] > tMin[i] && tOrigin[i] < tMax[i];
 				if ( Math.Abs( tDirection[i] ) < 1e-8f )
 				{
 					if ( tOrigin[i] < tMin[i] || tOrigin[i] > tMax[i] )
@@ -222,7 +225,7 @@ namespace UnityEngine
 				fNear = Math.Max( fNear, Math.Min( f1, f2 ) );
 				fFar = Math.Min( fFar, Math.Max( f1, f2 ) );
 			}
-			return fNear <= fFar ? fNear : -1;
+			return fNear <= fFar && !bInside ? fNear : -1;
 		}
 	}
 

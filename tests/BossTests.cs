@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -118,6 +120,14 @@ public class BossTests : GameTest
 		Assert.False( scrptBoss.bAlive );
 		Frame();
 		Assert.True( goBoss == null );
+
+		GameObject goLone = BossObject();
+		AI_HitableZone scrptLone = Zone( goLone, "Core", true );
+		Frame();
+		scrptLone.TakeDamage( 1, Vector3.zero );
+		Assert.Equal( 1, scrptLone.iLife );
+		scrptLone.TakeDamage( 1, Vector3.zero );
+		Assert.False( goLone.GetComponent<AI_Boss>().bAlive );
 	}
 
 	[Fact]
@@ -345,7 +355,7 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
-	public void DrillBossMotorSwitchesBetweenSlowAndFast()
+	public void DrillBossMotorSwitchesBetweenSlowAndFastAndRestartsAfterItsStop()
 	{
 		GameObject goBoss = BossObject();
 		TWEAK_Boss3_1Event scrptEvent = BossEvent<TWEAK_Boss3_1Event>( goBoss );
@@ -356,13 +366,15 @@ public class BossTests : GameTest
 		scrptEvent.peSmokeDrill = goBoss.AddComponent<ParticleEmitter>();
 		Frame();
 
-		scrptEvent.MotorFast();
-		scrptEvent.MotorFast();
-		Assert.Equal( 1, Count( "play Sounds/BossMotorLoopFast" ) );
 		scrptEvent.MotorSlow();
-		Assert.Equal( 1, Count( "play Sounds/BossMotorLoopSlow" ) );
 		scrptEvent.MotorFast();
-		Assert.Equal( 2, Count( "play Sounds/BossMotorLoopFast" ) );
+		scrptEvent.MotorFast();
+		scrptEvent.MotorStop();
+		scrptEvent.MotorFast();
+		scrptEvent.MotorStop();
+		scrptEvent.MotorSlow();
+		string sPlays = string.Join( " ", Regex.Matches( Log, "play Sounds/BossMotorLoop(\\w+)" ).Select( m => m.Groups[1].Value ) );
+		Assert.Equal( "Slow Fast Fast Slow", sPlays );
 	}
 
 	[Fact]
@@ -430,6 +442,8 @@ public class BossTests : GameTest
 		scrptEvent.SpawnEnemies();
 		Object[] tEnemies = Object.FindObjectsOfType( typeof( GST_LifeHandler ) );
 		Assert.Equal( 2, tEnemies.Length );
+		Frame();
+		( (GST_LifeHandler)tEnemies[0] ).GetComponent<AI_Biped>().InstantKill();
 		Frame();
 		scrptEvent.scrptBoss.bAlive = false;
 		Frame();

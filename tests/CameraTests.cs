@@ -76,14 +76,17 @@ public class CameraTests : GameTest
 
 		scrptActivator.ActivateCameraOffset();
 		Assert.True( scrptOffset.gameObject.active );
-		Assert.Equal( scrptOffset.vCameraOffSet, scrptCamera.vTargetOffset );
 		Assert.Equal( 1, iChanged );
+		Run( 3 );
+		Near( new Vector3( 0, 5, -20 ), scrptCamera.transform.position );
+		Assert.True( scrptCamera.transform.forward.z > 0.95f );
 
+		scrptOffset.vCameraOffSet = new Vector3( 0, 3, -12 );
 		Touch( scrptOffset, scrptPlayer );
 		Run( 3 );
-		Assert.Equal( scrptOffset.vCameraOffSet, scrptCamera.vCameraOffSet );
-		Assert.Equal( scrptOffset.vTargetOffset, scrptCamera.vTargetOffset );
-		Near( -20, scrptCamera.transform.position.z, 0.2f );
+		Assert.Equal( scrptOffset.vCameraOffSet, scrptCamera.vTargetOffset );
+		Assert.Equal( scrptOffset.vTargetOffset, scrptCamera.vLookOffset );
+		Near( new Vector3( 0, 3, -12 ), scrptCamera.transform.position, 0.2f );
 	}
 
 	[Fact]
@@ -112,36 +115,40 @@ public class CameraTests : GameTest
 	{
 		TWEAK_CameraSwitcherFollow scrptSwitcher = new GameObject( "Switcher" ).AddComponent<TWEAK_CameraSwitcherFollow>();
 		scrptSwitcher.trsfFollowTarget = new GameObject( "Boss" ).transform;
-		scrptSwitcher.vFollowOffset = Vector3.one;
-		scrptSwitcher.vFollowOffsetChanges = new Vector3[] { Vector3.right };
-		scrptSwitcher.vFollowOffsetChangesTime = new float[] { 0.5f };
-		scrptSwitcher.fDuration = 1;
-		Vector3 vOffset = scrptCamera.vTargetOffset;
+		scrptSwitcher.trsfFollowTarget.position = new Vector3( 10, 0, 0 );
+		scrptSwitcher.vFollowOffset = new Vector3( 0, 1, -5 );
+		scrptSwitcher.vFollowOffsetChanges = new Vector3[] { new Vector3( 0, 3, -8 ) };
+		scrptSwitcher.vFollowOffsetChangesTime = new float[] { 1.5f };
+		scrptSwitcher.fDuration = 3;
+		Vector3 vPlace = scrptCamera.transform.position;
 
 		scrptSwitcher.ActivateCameraSwitchFollow();
-		Assert.True( scrptCamera.trsfTarget == scrptSwitcher.trsfFollowTarget );
-		Assert.Equal( Vector3.one, scrptCamera.vTargetOffset );
-		Run( 0.6f );
+		Run( 1.4f );
 		Assert.False( scrptPlayer.bIsActivated );
-		Assert.Equal( Vector3.right, scrptCamera.vTargetOffset );
-		Run( 0.5f );
+		Near( new Vector3( 10, 1, -5 ), scrptCamera.transform.position );
+		Run( 1.5f );
+		Near( new Vector3( 10, 3, -8 ), scrptCamera.transform.position );
+		Run( 1.5f );
 		Assert.True( scrptCamera.trsfTarget == scrptPlayer.transform );
-		Assert.Equal( vOffset, scrptCamera.vTargetOffset );
+		Near( vPlace, scrptCamera.transform.position );
 		Assert.True( scrptPlayer.bIsActivated );
 		Assert.True( scrptSwitcher == null );
 	}
 
 	[Fact]
-	public void MovingSwitchMovesTheCameraByTheEndOffsetOverTheDuration()
+	public void MovingSwitchMovesTheCameraByTheEndOffsetOverTheDurationThenStops()
 	{
 		TWEAK_CameraSwitcherMove scrptSwitcher = new GameObject( "Switcher" ).AddComponent<TWEAK_CameraSwitcherMove>();
 		scrptSwitcher.vEndOffset = new Vector3( 4, 0, 0 );
 		scrptSwitcher.fDuration = 2;
+		Vector3 vPlace = scrptCamera.transform.position;
 
 		scrptSwitcher.ActivateCameraSwitch();
 		Assert.Equal( Vector3.zero, scrptCamera.transform.position );
 		Run( 2 );
 		Near( 4, scrptCamera.transform.position.x );
+		Run( 4 );
+		Near( vPlace, scrptCamera.transform.position );
 	}
 
 	[Fact]

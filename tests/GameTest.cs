@@ -78,4 +78,9 @@ public abstract class GameTest : IDisposable
 	{
 		Assert.InRange( _fActual, _fExpected - _fTolerance, _fExpected + _fTolerance );
 	}
+
+	protected static void Near( Vector3 _vExpected, Vector3 _vActual, float _fTolerance = 0.05f )
+	{
+		Assert.InRange( Vector3.Distance( _vExpected, _vActual ), 0, _fTolerance );
+	}
 }

@@ -56,7 +56,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void ItemBobsSpinsAndIsTakenByThePlayerWithSoundAndParticle()
+	public void ItemBobsSpinsIsTakenByThePlayerWithSoundAndParticleAndGoes()
 	{
 		AI_Item scrptItem = Level.Pickup<AI_Item>( Vector3.up );
 		Touch( scrptItem, scrptItem );
@@ -72,8 +72,7 @@ public class LevelTests : GameTest
 		Run( 1.9f );
 		Assert.NotNull( scrptItem.GetComponent<TWEAK_Sound>() );
 		Run( 0.2f );
-		Assert.Null( scrptItem.GetComponent<TWEAK_Sound>() );
-		Assert.True( scrptItem != null );
+		Assert.True( scrptItem == null );
 	}
 
 	[Fact]
@@ -187,13 +186,14 @@ public class LevelTests : GameTest
 		scrptCamera.triggerActivated += () => iAlarms++;
 
 		float fMaxAngle = 0;
-		for ( int i = 0; i < 90; i++ )
+		for ( int i = 0; i < 90 || Vector2.Angle( -goCamera.transform.forward, Vector3.right ) < 45; i++ )
 		{
 			Frame();
 			fMaxAngle = Mathf.Max( (int)Vector2.Angle( -goCamera.transform.forward, Vector3.right ), (int)fMaxAngle );
 		}
 		Assert.InRange( fMaxAngle, 40, 48 );
 
+		// The player enters as the sweep stands one step past its limit.
 		scrptPlayer.transform.position = new Vector3( 0, -9, 0 );
 		Touch( scrptCamera, scrptPlayer );
 		Run( 0.4f );
@@ -205,9 +205,11 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void TurretAimsFiresOnThePlayerStopsWhenItLeavesDiesAndComesBack()
+	public void TurretSeesPastItsBodyFiresOnThePlayerStopsWhenItLeavesDiesAndGoes()
 	{
 		AI_Turret1 scrptTurret = Level.Turret( new Vector3( 3, -7, 0 ) );
+		scrptTurret.gameObject.layer = LayerMask.NameToLayer( "Environment" );
+		scrptTurret.gameObject.AddComponent<SphereCollider>();
 		Frame();
 
 		Touch( scrptTurret.trsfPlacer, scrptPlayer );
@@ -224,6 +226,8 @@ public class LevelTests : GameTest
 		Run( 1.5f );
 		Assert.Equal( 0, Bullets );
 
+		Touch( scrptTurret.trsfPlacer, scrptPlayer );
+		Run( 1 );
 		scrptTurret.TakeDamage( 1, Vector3.zero );
 		Assert.Contains( "one shot Sounds/turret_hit", Log );
 		scrptTurret.TakeDamage( 1, Vector3.zero );
@@ -231,6 +235,8 @@ public class LevelTests : GameTest
 		Assert.False( scrptTurret.renderer.enabled );
 		Assert.False( scrptTurret.scrptWeapon.enabled );
 		Run( 2.1f );
-		Assert.True( scrptTurret.renderer.enabled && scrptTurret.scrptWeapon.enabled );
+		Assert.True( scrptTurret == null );
+		Run( 2 );
+		Assert.Equal( 0, Bullets );
 	}
 }

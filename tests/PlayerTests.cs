@@ -45,16 +45,36 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void DeactivatedOrDeadPlayerTakesNoControl()
+	public void DeactivatedOrDeadPlayerTakesNoControlButLetsGoOfTheTrigger()
 	{
+		Run( 0.2f );
+		Host.SetButton( "Fire1", true );
 		Frame();
 		scrptPlayer.EnabledBiped( false );
+		Host.SetButton( "Fire1", false );
 		Host.SetAxis( "Horizontal", 1 );
 		Run( 0.5f );
 		Assert.Equal( 0, scrptPlayer.transform.position.x );
 
+		Host.SetAxis( "Horizontal", 0 );
+		Host.SetButton( "Fire1", true );
+		scrptPlayer.EnabledBiped( true );
+		Frame();
+		Assert.Equal( 2, Bullets );
+
+		scrptPlayer.scrptWeapon.bBurstWeapon = true;
+		Host.SetButton( "Fire1", false );
+		Run( 0.3f );
+		Host.SetButton( "Fire1", true );
+		Frame();
+		scrptPlayer.EnabledBiped( false );
+		Host.SetButton( "Fire1", false );
+		Run( 0.6f );
+		Assert.Equal( 3, Bullets );
+
 		scrptPlayer.EnabledBiped( true );
 		scrptPlayer.InstantKill();
+		Host.SetAxis( "Horizontal", 1 );
 		Run( 0.5f );
 		Assert.Equal( 0, scrptPlayer.transform.position.x );
 		Assert.Equal( 0, Life );
