@@ -58,8 +58,8 @@ public class AI_HitableZone : AI_GameElement
 
 		if ( scrptSound != null )
 		{
-			// Sounds are registered only when a TWEAK_Sound exists, yet TakeDamage plays them
-			// unconditionally.
+			// Sounds are registered only when a TWEAK_Sound exists, and TakeDamage plays them only
+			// then.
 			scrptSound.CreateSoundInMap( gameObject, sSoundHit, false, 1.0f );
 			scrptSound.CreateSoundInMap( gameObject, sSoundDestroy, false, 1.0f );
 			scrptSound.CreateSoundInMap( gameObject, sSoundHitNoHittable, false, 1.0f );
@@ -98,7 +98,10 @@ public class AI_HitableZone : AI_GameElement
 
 			if ( iLife <= 0 )
 			{
-				scrptSound.PlaySoundOneShot( sSoundDestroy );
+				if ( scrptSound != null )
+				{
+					scrptSound.PlaySoundOneShot( sSoundDestroy );
+				}
 				// Requires SetScriptBoss to have been called before the zone can reach zero life.
 				scrptBoss.HittableZoneDestroyed( this );
 				scrptParticle.CreateParticle( eDestroyParticle, _damagePosition );
@@ -140,11 +143,11 @@ public class AI_HitableZone : AI_GameElement
 			{
 				// Names containing "RAND" are handed to the random player instead of a single
 				// one-shot sound.
-				if ( sSoundHit.Contains( "RAND" ) )
+				if ( scrptSound != null && sSoundHit.Contains( "RAND" ) )
 				{
 					scrptSound.PlayRandomSound( sSoundHit );
 				}
-				else
+				else if ( scrptSound != null )
 				{
 					scrptSound.PlaySoundOneShot( sSoundHit );
 				}
@@ -152,7 +155,7 @@ public class AI_HitableZone : AI_GameElement
 				scrptParticle.CreateParticle( eHitParticle, _damagePosition );
 			}
 		}
-		else
+		else if ( scrptSound != null )
 		{
 			scrptSound.PlaySoundOneShot( sSoundHitNoHittable );
 		}

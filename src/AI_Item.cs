@@ -97,6 +97,10 @@ public class AI_Item : AI_GameElement
 	        // Spin is per frame, not per second, so its speed depends on frame rate.
 	        trsfCurrentTransform.Rotate( new Vector3( 0, 0.3f, 0 ) );
 		}
+		else if ( bRepop && !collider.enabled )
+		{
+			StateMethod();
+		}
 	}
 
     
@@ -190,8 +194,8 @@ public class AI_Item : AI_GameElement
 			
 			fLastDepopTime = Time.time;
 			
-			// Waiting replaces the bob state, so the hidden item stays put until it repops; it
-			// only runs while bFlying is true.
+			// Waiting replaces the bob state, so the hidden item stays put until it repops; an item
+			// that does not fly runs only this wait.
 			StateMethod = WaitForRepop;
 		}
 	}

@@ -56,7 +56,7 @@ public class AI_Ladder : MonoBehaviour
 	
 	private void OnTriggerExit(Collider _other)
 	{
-	    if (_other.tag == "Player" && goCurGo != null)
+	    if (_other.gameObject == goCurGo && goCurGo != null)
         {
             goCurGo = null;
             bipedScript.ExitLadder(this);

@@ -228,11 +228,10 @@ public class AI_Lift : MonoBehaviour
 		
 		Vector3 v = vCurFloorToGo - NewPosition;
 		
-		// Arrival when within about 0.14 units (squared 0.02); a fast lift can step past that
-		// window and keep going.
+		// Arrival when within about 0.14 units (squared 0.02); a step never goes past the floor.
 		if( v.sqrMagnitude > 0.02f )
 		{
-			trsfCurTransform.position += ( vDir * Time.smoothDeltaTime * fSpeed );
+			trsfCurTransform.position += ( vDir * Mathf.Min( Time.smoothDeltaTime * fSpeed, v.magnitude ) );
 		}
 		else 
 		{
@@ -260,7 +259,7 @@ public class AI_Lift : MonoBehaviour
 		if ( bFloorsCollideWithPlayer || iCurFloor == 0 )
 		{
 			// Acts only while the lift is descending; bumping it pushes its target one floor up.
-			if( ( vCurFloorToGo - trsfCurTransform.position ).y < 0  )
+			if( bIsLifting && ( vCurFloorToGo - trsfCurTransform.position ).y < 0  )
 			{
 	            iCurFloor++;
 	

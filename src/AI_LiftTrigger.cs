@@ -33,8 +33,8 @@ public class AI_LiftTrigger : MonoBehaviour
 
 	private void OnTriggerExit( Collider other )
 	{
-		// Clears the parent on exit even when it is a transform other than this lift.
-		if (other.tag == "Player" && other.transform.parent != null )
+		// Clears the parent on exit only when it is this lift.
+		if (other.tag == "Player" && other.transform.parent == trsf )
 		{
 			other.transform.parent = null;
 		}

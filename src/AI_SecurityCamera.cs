@@ -83,8 +83,11 @@ public class AI_SecurityCamera : MonoBehaviour
 	}
 	void	OnTriggerExit(Collider _col)
 	{
-		trsfTarget = null;
-		StateMethod = new FState(EnterMayDetect);
+		if(_col.tag == "Player")
+		{
+			trsfTarget = null;
+			StateMethod = new FState(EnterMayDetect);
+		}
 	}
 	
 	

@@ -122,6 +122,8 @@ public class AI_Turret1 : AI_GameElement
 			rdr.enabled = false;
 		
 		scrptWeapon.enabled = false;
+		scrptWeapon.Fire(false, iLayerMask);
+		trsfTarget = null;
 		// Idle is entered at once so the turret stops aiming and firing on this frame.
 		StateMethod = EnterIdle;
 		StateMethod.Invoke();
@@ -185,7 +187,7 @@ public class AI_Turret1 : AI_GameElement
 	
 	public override void	TriggerEnter(Collider _col)
 	{
-		if(!bDestroyed && trsfTarget == null)
+		if(!bDestroyed && trsfTarget == null && _col.tag == "Player")
 		{
 			AI_GameElement	scrptTarget = _col.gameObject.GetComponent<AI_GameElement>();
 			if(scrptTarget != null)
@@ -199,7 +201,7 @@ public class AI_Turret1 : AI_GameElement
 	}
 	public override void	TriggerExit(Collider _col)
 	{
-		if(!bDestroyed)
+		if(!bDestroyed && _col.tag == "Player")
 		{
 			trsfTarget = null;
 			fSpottedTime = fSpotTime;
@@ -263,6 +265,11 @@ public class AI_Turret1 : AI_GameElement
 			Debug.Log("FIRE");
 			scrptWeapon.Fire(false, iLayerMask);
 		}
-		else LookAtTarget();
+		else if(LookAtTarget() > 5 || !IsSeeingPlayer())
+		{
+			// Out of sight or alignment the trigger is released until Follow sees the target again.
+			scrptWeapon.Fire(false, iLayerMask);
+			StateMethod = new FState(EnterFollow);
+		}
 	}
 }

@@ -128,10 +128,11 @@ public class AI_Weapon : AI_GameElement
 		else
 			fCurFireRate = fFireRate;
 
-		// Fires one volley immediately, regardless of state, and then clears the held trigger so
-		// the state machine does not fire again.
+		// Fires one volley immediately, regardless of state but not without ammo, and then clears
+		// the held trigger so the state machine does not fire again.
 		bHasToFire = true;
-		Firing();
+		if(iNbMunition != 0)
+			Firing();
 		bHasToFire = false;
 		
 		return iState;

@@ -112,8 +112,8 @@ public class TWEAK_Boss3_1Event : TWEAK_BossEvent
 			if (bTiltUp)
 			{
 				// Euler angles come back in the range 0 to 360, so the upward swing ends once the
-				// angle wraps to 355 or more.
-				if (rotation < -5 || rotation >= 355)
+				// angle wraps down to 355 (-5 degrees).
+				if (rotation < -5 || (rotation > 180 && rotation <= 355))
 				{
 					bTiltUp = false;
 					scrptSound.PlaySoundOneShot("BossClick0");
@@ -127,8 +127,8 @@ public class TWEAK_Boss3_1Event : TWEAK_BossEvent
 			else
 			{
 				// The downward swing ends just past 87 degrees. The upper bound keeps the wrapped
-				// 355 to 360 range from counting as the end.
-				if (rotation > 87 && rotation <= 355)
+				// 355 to 360 range, below zero, from counting as the end.
+				if (rotation > 87 && rotation < 180)
 				{
 					bTiltUp = true;
 					scrptSound.PlaySoundOneShot("BossClick1");

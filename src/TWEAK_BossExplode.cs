@@ -63,8 +63,7 @@ public class TWEAK_BossExplode : MonoBehaviour {
 	protected void DoBlowUp() {
 		if(eParticleBossDeath != GST_Particle.eParticles.NONE) {
 			if(trsfExplodes.Length > 0) {
-				// Random.value can return 1, which would give an index equal to Length.
-				scrptParticles.CreateParticle(eParticleBossDeath, trsfExplodes[(int)(Mathf.Floor(Random.value * trsfExplodes.Length))].position);
+				scrptParticles.CreateParticle(eParticleBossDeath, trsfExplodes[Random.Range(0, trsfExplodes.Length)].position);
 			}
 			
 			if(scrptSound) {

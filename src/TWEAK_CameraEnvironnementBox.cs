@@ -54,13 +54,17 @@ public class TWEAK_CameraEnvironnementBox : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// This expects Awake to have created both boxes, which only happens if the first raycast hit.
+	/// Creates both boxes here when the raycast in Awake missed.
 	/// </summary>
 	public void UpdateColliderPosition () {
 		bxCollider.enabled = true;
 		Ray ray = Camera.main.ScreenPointToRay(new Vector2(Screen.width - 1,Screen.height/2));
 		RaycastHit hit;
 		if (Physics.Raycast(ray,out hit, 150, iLayerMask)) {
+			if (goRight == null) {
+				goRight = CreateOneBoungingBox(hit.point, new Vector3(2,20,20));
+				goLeft = CreateOneBoungingBox(hit.point, new Vector3(2,20,20));
+			}
 			goRight.transform.position = hit.point + new Vector3(1,0,0);
 			Vector3 vLeft = hit.point;
 			vLeft.x = transform.position.x - (vLeft.x - transform.position.x);

@@ -55,14 +55,14 @@ public class TWEAK_MaterialFadeOut : MonoBehaviour {
 	
 	private void StayOpaque() {
 		if(fOpaqueTimer < fOpaqueDuration) {
-			fOpaqueTimer += Time.deltaTime * Time.timeScale;
-			
-			// The start event fires every frame during the opaque phase, not once.
+			fOpaqueTimer += Time.deltaTime;
+		}
+		else {
+			// The start event fires once, as the fade begins.
 			if(evtFadeOutStart != null) {
 				evtFadeOutStart();
 			}
-		}
-		else {
+			
 			fFadeTimer = 0;
 			StateMethod = new FState(FadeOut);
 		}
@@ -70,7 +70,7 @@ public class TWEAK_MaterialFadeOut : MonoBehaviour {
 	
 	private void FadeOut() {
 		if(fFadeTimer < fFadeDuration) {
-			fFadeTimer += Time.deltaTime * Time.timeScale;
+			fFadeTimer += Time.deltaTime;
 			
 			// For example, 0.25 s into a 0.5 s fade gives an alpha of 0.5.
 			colMain.a = 1 - (fFadeTimer / fFadeDuration);

@@ -363,6 +363,8 @@ namespace UnityEngine
 
 		public static int Max( int _a, int _b ) { return Math.Max( _a, _b ); }
 
+		public static float Min( float _a, float _b ) { return Math.Min( _a, _b ); }
+
 		public static float Clamp01( float _f ) { return _f < 0 ? 0 : ( _f > 1 ? 1 : _f ); }
 
 		public static float Lerp( float _a, float _b, float _t ) { return _a + ( _b - _a ) * Clamp01( _t ); }

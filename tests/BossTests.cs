@@ -122,12 +122,17 @@ public class BossTests : GameTest
 		Assert.True( goBoss == null );
 
 		GameObject goLone = BossObject();
-		AI_HitableZone scrptLone = Zone( goLone, "Core", true );
+		GameObject goCore = Level.Child( Level.Child( goLone, "Part" ), "Core" );
+		goCore.AddComponent<SphereCollider>();
+		AI_HitableZone scrptLone = goCore.AddComponent<AI_HitableZone>();
+		scrptLone.iLife = 2;
+		scrptLone.bIsMainHitable = true;
 		Frame();
 		scrptLone.TakeDamage( 1, Vector3.zero );
 		Assert.Equal( 1, scrptLone.iLife );
 		scrptLone.TakeDamage( 1, Vector3.zero );
 		Assert.False( goLone.GetComponent<AI_Boss>().bAlive );
+		Assert.False( scrptLone.collider.enabled );
 	}
 
 	[Fact]
@@ -333,7 +338,7 @@ public class BossTests : GameTest
 		Frame();
 		Assert.Equal( 8, scrptEvent.peSmokeDrill.maxEmission );
 		scrptEvent.StartWeapon1();
-		Run( 0.2f );
+		Run( 0.4f );
 		Assert.Contains( "one shot Sounds/BossClick0", Log );
 		Assert.NotEqual( 0, scrptEvent.goCanon.transform.localRotation.eulerAngles.y );
 		scrptEvent.DrillLoop();

@@ -36,6 +36,16 @@ public class CameraTests : GameTest
 		Near( 15.6f, tBoxes[1].position.x );
 		Near( -15.6f, tBoxes[2].position.x );
 		Assert.False( colBox.enabled );
+
+		GameObject goLate = new GameObject( "Late" );
+		goLate.layer = goBox.layer;
+		goLate.transform.position = new Vector3( 0, 100, 0 );
+		goLate.AddComponent<BoxCollider>().size = colBox.size;
+		TWEAK_CameraEnvironnementBox scrptLate = goLate.AddComponent<TWEAK_CameraEnvironnementBox>();
+		goLate.transform.position = goBox.transform.position;
+		scrptLate.UpdateColliderPosition();
+		Assert.Equal( 3, goLate.GetComponentsInChildren<BoxCollider>().Length );
+		Assert.False( goLate.collider.enabled );
 	}
 
 	[Fact]
@@ -163,8 +173,9 @@ public class CameraTests : GameTest
 
 		Run( 0.4f );
 		Assert.Equal( 1, scrptFade.renderer.material.color.a );
-		Assert.True( iStart > 0 );
+		Assert.Equal( 0, iStart );
 		Run( 0.35f );
+		Assert.Equal( 1, iStart );
 		Assert.InRange( scrptFade.renderer.material.color.a, 0.1f, 0.9f );
 		Run( 0.4f );
 		Assert.Equal( 0, scrptFade.renderer.material.color.a );

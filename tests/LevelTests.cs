@@ -81,13 +81,19 @@ public class LevelTests : GameTest
 		AI_Item scrptItem = Level.Pickup<AI_Item>( Vector3.up );
 		scrptItem.bRepop = true;
 		scrptItem.fRepopSecondsInterval = 1;
+		AI_Item scrptGround = Level.Pickup<AI_Item>( Vector3.zero );
+		scrptGround.bRepop = true;
+		scrptGround.bFlying = false;
+		scrptGround.fRepopSecondsInterval = 1;
 		Frame();
 
 		Touch( scrptItem, scrptPlayer );
+		Touch( scrptGround, scrptPlayer );
 		Run( 0.9f );
-		Assert.False( scrptItem.renderer.enabled );
+		Assert.False( scrptItem.renderer.enabled || scrptGround.renderer.enabled );
 		Run( 0.2f );
 		Assert.True( scrptItem.renderer.enabled && scrptItem.collider.enabled );
+		Assert.True( scrptGround.renderer.enabled && scrptGround.collider.enabled );
 	}
 
 	private AI_Lift Lift( out AI_LiftButton[] _tButtons )
@@ -130,6 +136,11 @@ public class LevelTests : GameTest
 		tButtons[0].CallLift();
 		Run( 1.2f );
 		Near( 0, scrptLift.transform.position.y, 0.15f );
+
+		scrptLift.fSpeed = 18;
+		tButtons[1].CallLift();
+		Run( 1.2f );
+		Near( 4, scrptLift.transform.position.y, 0.15f );
 	}
 
 	[Fact]
@@ -153,6 +164,12 @@ public class LevelTests : GameTest
 		Touch( scrptDetector, scrptPlayer );
 		Run( 2.2f );
 		Near( 4, scrptLift.transform.position.y, 0.15f );
+
+		tButtons[0].CallLift();
+		Run( 1.2f );
+		Touch( scrptDetector, scrptPlayer );
+		Run( 1.2f );
+		Near( 0, scrptLift.transform.position.y, 0.15f );
 	}
 
 	[Fact]
@@ -197,6 +214,7 @@ public class LevelTests : GameTest
 		scrptPlayer.transform.position = new Vector3( 0, -9, 0 );
 		Touch( scrptCamera, scrptPlayer );
 		Run( 0.4f );
+		Touch( scrptCamera, new GameObject( "Crate" ).AddComponent<SphereCollider>(), "OnTriggerExit" );
 		Assert.Equal( 0, iAlarms );
 		Run( 1.5f );
 		Assert.Equal( 1, iAlarms );
@@ -210,20 +228,25 @@ public class LevelTests : GameTest
 		AI_Turret1 scrptTurret = Level.Turret( new Vector3( 3, -7, 0 ) );
 		scrptTurret.gameObject.layer = LayerMask.NameToLayer( "Environment" );
 		scrptTurret.gameObject.AddComponent<SphereCollider>();
+		AI_Item scrptOther = Level.Pickup<AI_Item>( Vector3.zero );
 		Frame();
 
+		Touch( scrptTurret.trsfPlacer, scrptOther );
 		Touch( scrptTurret.trsfPlacer, scrptPlayer );
 		Run( 0.4f );
 		Assert.Equal( 0, Bullets );
 		Run( 0.6f );
 		Assert.Equal( 1, Bullets );
+		Touch( scrptTurret.trsfPlacer, scrptOther, "OnTriggerExit" );
+		Run( 1 );
+		Assert.Equal( 2, Bullets );
 		AI_Bullet scrptBullet = (AI_Bullet)Object.FindObjectOfType( typeof( AI_Bullet ) );
 		Touch( scrptBullet, scrptPlayer );
 		Assert.Equal( 2, scrptPlayer.GetComponent<GST_LifeHandler>().iLife );
 		Assert.False( scrptPlayer.GetComponent<GST_ArmorManager>().goArmor2[0].active );
 
 		Touch( scrptTurret.trsfPlacer, scrptPlayer, "OnTriggerExit" );
-		Run( 1.5f );
+		Run( 2.1f );
 		Assert.Equal( 0, Bullets );
 
 		Touch( scrptTurret.trsfPlacer, scrptPlayer );
@@ -234,8 +257,10 @@ public class LevelTests : GameTest
 		Assert.Contains( "one shot Sounds/turret_die", Log );
 		Assert.False( scrptTurret.renderer.enabled );
 		Assert.False( scrptTurret.scrptWeapon.enabled );
+		scrptTurret.scrptWeapon.enabled = true;
 		Run( 2.1f );
 		Assert.True( scrptTurret == null );
+		Assert.Equal( 0, Bullets );
 		Run( 2 );
 		Assert.Equal( 0, Bullets );
 	}

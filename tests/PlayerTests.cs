@@ -112,6 +112,7 @@ public class PlayerTests : GameTest
 	public void LadderIgnoresAnInactivePlayerAndForgetsADeadOne()
 	{
 		AI_Ladder scrptLadder = new GameObject( "Ladder" ).AddComponent<AI_Ladder>();
+		AI_Biped scrptOther = Level.Player( Vector3.zero );
 		Frame();
 		scrptPlayer.bIsActivated = false;
 		Touch( scrptLadder, scrptPlayer );
@@ -122,8 +123,9 @@ public class PlayerTests : GameTest
 		Touch( scrptLadder, scrptPlayer );
 		scrptPlayer.Action();
 		Assert.Equal( 6, scrptPlayer.CurrentState );
+		Touch( scrptLadder, scrptOther, "OnTriggerExit" );
+		Assert.Equal( 6, scrptPlayer.CurrentState );
 		scrptPlayer.InstantKill();
-		AI_Biped scrptOther = Level.Player( Vector3.zero );
 		Frame();
 		Touch( scrptLadder, scrptOther );
 		scrptOther.Action();

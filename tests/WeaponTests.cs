@@ -61,6 +61,8 @@ public class WeaponTests : GameTest
 		Assert.Equal( 6, Bullets );
 		Assert.Equal( 0, scrptWeapon.iNbMunition );
 		Assert.Equal( -1, scrptWeapon.Fire( true, 0 ) );
+		scrptWeapon.FireOnce( 0 );
+		Assert.Equal( 6, Bullets );
 
 		AI_Weapon scrptEnemy = Level.Weapon( new GameObject( "Enemy" ), Quaternion.identity );
 		Run( 0.1f );
