@@ -73,7 +73,7 @@ public class AI_Item : AI_GameElement
         // 0.2.
         fOrigin = trsfCurrentTransform.position.y;
 
-        StateMethod = GoUp;
+        StateMethod = GoDown;
 		
 		if( eParticleIdle != GST_Particle.eParticles.NONE )
 		{
@@ -105,10 +105,9 @@ public class AI_Item : AI_GameElement
 
     
     /// <summary>
-    /// Despite the name, GoUp lowers the item until it hits the bottom limit, then hands over to
-    /// GoDown.
+    /// Lowers the item until it hits the bottom limit, then hands over to GoUp.
     /// </summary>
-    protected void GoUp()
+    protected void GoDown()
     {
         // At 0.3 units per second, one sweep of the 0.4 range takes about 1.3 seconds.
         float   fCurPosition = trsfCurrentTransform.position.y - fOscillationStep * Time.deltaTime;
@@ -116,21 +115,21 @@ public class AI_Item : AI_GameElement
         if ( fCurPosition < fOrigin - fOscillationAmplitude )
         {
             fCurPosition = fOrigin - fOscillationAmplitude; 
-            StateMethod = GoDown;
+            StateMethod = GoUp;
         }
 
         trsfCurrentTransform.position = new Vector3( trsfCurrentTransform.position.x, fCurPosition, trsfCurrentTransform.position.z );
     }
 
 
-    protected void GoDown()
+    protected void GoUp()
     {
         float   fCurPosition = trsfCurrentTransform.position.y + fOscillationStep * Time.deltaTime;
 
         if ( fCurPosition > fOrigin + fOscillationAmplitude )
         {
             fCurPosition = fOrigin + fOscillationAmplitude;
-            StateMethod = GoUp;
+            StateMethod = GoDown;
         }
 
         trsfCurrentTransform.position = new Vector3( trsfCurrentTransform.position.x, fCurPosition, trsfCurrentTransform.position.z );
@@ -262,7 +261,7 @@ public class AI_Item : AI_GameElement
 		{
 			DoRepop();
 
-			StateMethod = GoUp;
+			StateMethod = GoDown;
 		}
 	}
 }
