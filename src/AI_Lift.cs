@@ -110,14 +110,14 @@ public class AI_Lift : MonoBehaviour
 	}
 
 
-	public void CallLift( int _iLift )
+	public void CallLift( int _iFloor )
 	{
-        if (iCurFloor != _iLift)
+        if (iCurFloor != _iFloor)
         {
             // iCurFloor is the target floor as soon as a move starts, not the floor reached.
-            iCurFloor = _iLift;
+            iCurFloor = _iFloor;
 
-            StateMethod = EnterLiftingUp;
+            StateMethod = EnterLifting;
         }
 	}
 
@@ -134,7 +134,7 @@ public class AI_Lift : MonoBehaviour
 
 				bPrevWasUp = true;
 
-                StateMethod = EnterLiftingUp;
+                StateMethod = EnterLifting;
 			}
 			else if (iCurFloor > 0)
 			{
@@ -154,9 +154,8 @@ public class AI_Lift : MonoBehaviour
 				
 				bPrevWasUp = false;
 
-                // All moves use EnterLiftingUp; the direction comes from the target position, not
-                // the name.
-                StateMethod = EnterLiftingUp;
+                // All moves use EnterLifting; the direction comes from the target position.
+                StateMethod = EnterLifting;
 			}
 			else if ( (iCurFloor + 1) < iNbFloor )
 			{
@@ -191,7 +190,7 @@ public class AI_Lift : MonoBehaviour
 	}
 
 
-	private void EnterLiftingUp()
+	private void EnterLifting()
 	{
 		// A floor flagged as locked turns the switch off when the lift heads there.
 		if ( scrptInterruptor != null && iCurFloor < tscrptLiftButtons.Length )
@@ -213,7 +212,7 @@ public class AI_Lift : MonoBehaviour
 		// The direction is fixed at the start of a move, so it is a straight line to the target.
 		vDir = Vector3.Normalize( vCurFloorToGo - trsfCurTransform.position );
 
-		StateMethod = LiftingUp;
+		StateMethod = Lifting;
 
 		if ( scrptSound != null )
 		{
@@ -222,7 +221,7 @@ public class AI_Lift : MonoBehaviour
 		}
 	}
 
-	private void LiftingUp()
+	private void Lifting()
 	{
 		Vector3 NewPosition = trsfCurTransform.position;
 		
@@ -266,7 +265,7 @@ public class AI_Lift : MonoBehaviour
 	            // iCurFloor stays incremented even when no floor above exists.
 	            if (iCurFloor < iNbFloor)
 	            {
-	                StateMethod = EnterLiftingUp;
+	                StateMethod = EnterLifting;
 	            }
 			}
 		}
