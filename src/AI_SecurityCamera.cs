@@ -21,7 +21,7 @@ public class AI_SecurityCamera : MonoBehaviour
 	public bool				bTriggerFront;
 	public float			fTriggerRadius;
 	public float			fSweepSpeed;
-	private float			fCurSweedSpeed;
+	private float			fCurSweepSpeed;
 	public int				iSweepRange;
 	public float			fLookAtSpeed;
 	
@@ -39,7 +39,7 @@ public class AI_SecurityCamera : MonoBehaviour
 	void	Start()
 	{
 		StateMethod = EnterMayDetect;
-		fCurSweedSpeed = fSweepSpeed;
+		fCurSweepSpeed = fSweepSpeed;
 		
 		bTriggered = false;
 		trsfObject = transform;
@@ -132,17 +132,17 @@ public class AI_SecurityCamera : MonoBehaviour
 				// Past the sweep limit the speed is reset with a sign that turns the camera back
 				// toward its start direction, which produces the back-and-forth sweep.
 				if(Vector2.Angle(vOriginDirVector, -trsfObject.forward) >= iSweepRange)
-					fCurSweedSpeed = GetNewSweepSpeed();
+					fCurSweepSpeed = GetNewSweepSpeed();
 				
-				trsfObject.Rotate(0, fCurSweedSpeed * Time.deltaTime, 0, Space.Self);
+				trsfObject.Rotate(0, fCurSweepSpeed * Time.deltaTime, 0, Space.Self);
 			}
 		}
 		else
 		{
 			if(Vector2.Angle(vOriginDirVector, -trsfObject.forward) >= iSweepRange)
-				fCurSweedSpeed = GetNewSweepSpeed();
+				fCurSweepSpeed = GetNewSweepSpeed();
 			
-			trsfObject.Rotate(0, fCurSweedSpeed * Time.deltaTime, 0, Space.Self);
+			trsfObject.Rotate(0, fCurSweepSpeed * Time.deltaTime, 0, Space.Self);
 		}
 	}
 	

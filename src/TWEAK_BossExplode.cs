@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class TWEAK_BossExplode : MonoBehaviour {
 	
-	private GST_VariableStore scrptVariablStore;
+	private GST_VariableStore scrptVariableStore;
 	private GST_Particle scrptParticles;
 	private TWEAK_Sound scrptSound;
 	
@@ -23,8 +23,8 @@ public class TWEAK_BossExplode : MonoBehaviour {
 	
 	// Use this for initialization
 	protected void Start () {
-		scrptVariablStore = GST_StaticFunctions.GetVariableStore();
-		scrptParticles = scrptVariablStore.scrptParticle;
+		scrptVariableStore = GST_StaticFunctions.GetVariableStore();
+		scrptParticles = scrptVariableStore.scrptParticle;
 	
 		scrptSound = gameObject.GetComponent<TWEAK_Sound>();
 		if(scrptSound) {
@@ -83,7 +83,7 @@ public class TWEAK_BossExplode : MonoBehaviour {
 			}
 			
 			// The camera only shakes when a final particle is set.
-			scrptVariablStore.scrptCamera.ShakeCamera(0.5f,1);
+			scrptVariableStore.scrptCamera.ShakeCamera(0.5f,1);
 		}
 		
 		// The renderers are hidden rather than the object destroyed, so EndDie still runs on a

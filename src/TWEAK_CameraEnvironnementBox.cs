@@ -23,12 +23,12 @@ public class TWEAK_CameraEnvironnementBox : MonoBehaviour {
 		Ray ray = Camera.main.ScreenPointToRay(new Vector2(Screen.width - 1,Screen.height/2));
 		RaycastHit hit;
 		if (Physics.Raycast(ray,out hit, 150, iLayerMask)) {
-			goRight = CreateOneBoungingBox(hit.point + new Vector3(1,0,0), new Vector3(2,20,20));
+			goRight = CreateOneBoundingBox(hit.point + new Vector3(1,0,0), new Vector3(2,20,20));
 			Vector3 vLeft = hit.point;
 			// Mirrors the hit point on X around this object, for example a centre at 10 and a hit
 			// at 25 give 10 - 15 = -5.
 			vLeft.x = transform.position.x - (vLeft.x - transform.position.x);
-			goLeft = CreateOneBoungingBox(vLeft - new Vector3(1,0,0), new Vector3(2,20,20));
+			goLeft = CreateOneBoundingBox(vLeft - new Vector3(1,0,0), new Vector3(2,20,20));
 		}
 		// The box collider is only enabled while the rays are cast, so it does not block them at
 		// other times.
@@ -44,10 +44,10 @@ public class TWEAK_CameraEnvironnementBox : MonoBehaviour {
 		Ray ray = Camera.main.ScreenPointToRay(new Vector2(Screen.width - 1,Screen.height/2));
 		RaycastHit hit;
 		if (Physics.Raycast(ray,out hit, 150, iLayerMask)) {
-			goRight = CreateOneBoungingBox(hit.point + new Vector3(1,0,0), new Vector3(2,20,20));
+			goRight = CreateOneBoundingBox(hit.point + new Vector3(1,0,0), new Vector3(2,20,20));
 			Vector3 vLeft = hit.point;
 			vLeft.x = transform.position.x - (vLeft.x - transform.position.x);
-			goLeft = CreateOneBoungingBox(vLeft - new Vector3(1,0,0), new Vector3(2,20,20));
+			goLeft = CreateOneBoundingBox(vLeft - new Vector3(1,0,0), new Vector3(2,20,20));
 		}
 		bxCollider.enabled = false;
 		
@@ -62,8 +62,8 @@ public class TWEAK_CameraEnvironnementBox : MonoBehaviour {
 		RaycastHit hit;
 		if (Physics.Raycast(ray,out hit, 150, iLayerMask)) {
 			if (goRight == null) {
-				goRight = CreateOneBoungingBox(hit.point, new Vector3(2,20,20));
-				goLeft = CreateOneBoungingBox(hit.point, new Vector3(2,20,20));
+				goRight = CreateOneBoundingBox(hit.point, new Vector3(2,20,20));
+				goLeft = CreateOneBoundingBox(hit.point, new Vector3(2,20,20));
 			}
 			goRight.transform.position = hit.point + new Vector3(1,0,0);
 			Vector3 vLeft = hit.point;
@@ -73,7 +73,7 @@ public class TWEAK_CameraEnvironnementBox : MonoBehaviour {
 		bxCollider.enabled = false;
 	}
 	
-	private GameObject CreateOneBoungingBox(Vector3 _vPos, Vector3 _vSize) {
+	private GameObject CreateOneBoundingBox(Vector3 _vPos, Vector3 _vSize) {
 		GameObject go = new GameObject("Bouding Camera Box");
 		BoxCollider collider = go.AddComponent<BoxCollider>();
 		collider.size = _vSize;
