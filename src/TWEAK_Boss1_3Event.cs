@@ -37,8 +37,8 @@ public class TWEAK_Boss1_3Event : TWEAK_BossEvent
 
     private FState StateMethod;
 
-    private float iNextWalkTime;
-    private float iCurrentWalkTime;
+    private float fNextWalkTime;
+    private float fCurrentWalkTime;
     private int iLastStep;
     private int iMinFramesDelay;
     private int iMaxFramesDelay;
@@ -82,14 +82,14 @@ public class TWEAK_Boss1_3Event : TWEAK_BossEvent
     /// </summary>
     private void WalkLoop()
     {
-        iCurrentWalkTime++;
+        fCurrentWalkTime++;
 
-        if (iCurrentWalkTime >= iNextWalkTime)
+        if (fCurrentWalkTime >= fNextWalkTime)
         {
-            iCurrentWalkTime = 0;
+            fCurrentWalkTime = 0;
             // For an average of 20, the next step lands between 10 and 30 frames later; the
             // integer Range overload already excludes the max, so Round changes nothing.
-            iNextWalkTime = Mathf.Round(UnityEngine.Random.Range(iMinFramesDelay, iMaxFramesDelay));
+            fNextWalkTime = Mathf.Round(UnityEngine.Random.Range(iMinFramesDelay, iMaxFramesDelay));
             
             scrptSound.PlaySoundOneShot(sSoundsFootStep[iLastStep]);
             
@@ -114,16 +114,16 @@ public class TWEAK_Boss1_3Event : TWEAK_BossEvent
     /// </summary>
     private Transform GetLowestLeg()
     {
-        float iHeight = float.MaxValue;
+        float fHeight = float.MaxValue;
         Transform trsfLowestLeg = null;
 
         Transform[] lLeg = new Transform[]{ trsfLeg1L, trsfLeg2L, trsfLeg3L, trsfLeg1R, trsfLeg2R, trsfLeg3R };
 
         foreach (Transform trsfLeg in lLeg)
         {
-            if (trsfLeg.position.y < iHeight)
+            if (trsfLeg.position.y < fHeight)
             {
-                iHeight = trsfLeg.position.y;
+                fHeight = trsfLeg.position.y;
                 trsfLowestLeg = trsfLeg;
             }
         }
@@ -147,9 +147,9 @@ public class TWEAK_Boss1_3Event : TWEAK_BossEvent
         iMaxFramesDelay = _iAverageFramesDelay + _iAverageFramesDelay / 2;
 
         iLastStep = 0;
-        iCurrentWalkTime = 0;
+        fCurrentWalkTime = 0;
         // Zeroing the next step time makes the first footstep play on the very first walk frame.
-        iNextWalkTime = 0;
+        fNextWalkTime = 0;
 
         StateMethod = WalkLoop;
     }
