@@ -31,7 +31,7 @@ public class AI_Weapon : AI_GameElement
 	private bool	bIsTriggerReleased = true;
 	private float	fTimerFirerate;
 	private bool	bHasToFire;
-	private float	iNbBullet;
+	private int		iNbBullet;
 	private int		iState;
 	private int		iLayerBullet;
 	private float	fCurFireRate;

@@ -19,7 +19,7 @@ public class TWEAK_CameraFog : MonoBehaviour {
 	
 	Color cNewColor;
 	float fNewDistance;
-	float i = 0.0f;
+	float fTransitionTime = 0.0f;
 	
     void OnTriggerEnter(Collider other)
     {
@@ -28,7 +28,7 @@ public class TWEAK_CameraFog : MonoBehaviour {
 			// Fill out neccessary properties
 			cOldColor = RenderSettings.fogColor;
 			fOldDistance = RenderSettings.fogEndDistance;
-			i = 0.0f;
+			fTransitionTime = 0.0f;
 			changeFog = true;
 		}
 		else
@@ -44,15 +44,15 @@ public class TWEAK_CameraFog : MonoBehaviour {
 		// controls the fog transition
 		if (changeFog == true)
 		{
-			 i += Time.deltaTime;
+			 fTransitionTime += Time.deltaTime;
 			 // Interpolation takes 1 / fInterpolateSpeed seconds; with a speed of 0 it never ends.
-			 cNewColor = Color.Lerp(cOldColor, cFogColor, i * fInterpolateSpeed);
-			 fNewDistance = Mathf.Lerp(fOldDistance, fFogEndDistance, i * fInterpolateSpeed);
+			 cNewColor = Color.Lerp(cOldColor, cFogColor, fTransitionTime * fInterpolateSpeed);
+			 fNewDistance = Mathf.Lerp(fOldDistance, fFogEndDistance, fTransitionTime * fInterpolateSpeed);
 		
 			 RenderSettings.fogColor = cNewColor;
 			 RenderSettings.fogEndDistance = fNewDistance;			
 			
-			if (i * fInterpolateSpeed >= 1.0f)
+			if (fTransitionTime * fInterpolateSpeed >= 1.0f)
 			{
 				changeFog = false;
 			}
