@@ -176,8 +176,7 @@ public class AI_Turret1 : AI_GameElement
 		// Only Environment and Player layers are tested, so a wall in between blocks the shot.
 		if(Physics.Raycast(scrptWeapon.trsfBulletPositions[0].position, trsfTarget.position - scrptWeapon.trsfBulletPositions[0].position, out hit, fDistDisplayRay, iCheckingLayermask))
 		{
-			GameObject	theGameObject = hit.collider.gameObject;
-	  		if(theGameObject.tag == "Player")
+			if(hit.collider.gameObject.tag == "Player")
 				return true;
 		}
 		

@@ -89,7 +89,7 @@ public class TWEAK_Boss3_2Event : TWEAK_BossEvent
 
 	public void ShowDrillParticle(int drillIndex)
 	{
-		Debug.Log("drillIndex:" + drillIndex + "");
+		Debug.Log("drillIndex:" + drillIndex);
 		// Effects are shown only for indexes 0 to 3 whose parent object is active, so drills
 		// already removed stay dark.
 		if (drillIndex >= 0 && drillIndex < 4 && goDrillParticles[drillIndex].transform.parent.gameObject.active)
@@ -101,7 +101,7 @@ public class TWEAK_Boss3_2Event : TWEAK_BossEvent
 
 	public void HideDrillParticle(int drillIndex)
 	{
-		Debug.Log("drillIndex:" + drillIndex + "");
+		Debug.Log("drillIndex:" + drillIndex);
 		if (drillIndex >= 0 && drillIndex < 4)
 		{
 			goDrillParticles[drillIndex].SetActiveRecursively(false);

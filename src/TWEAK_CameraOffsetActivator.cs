@@ -18,9 +18,7 @@ public class TWEAK_CameraOffsetActivator : MonoBehaviour {
 			go.SetActiveRecursively(true);
 		}
 		
-		Vector3 vTmp = goCameraOffsets[0].GetComponent<TWEAK_CameraOffSet>().vCameraOffSet;
-		
-		GST_StaticFunctions.GetVariableStore().scrptCamera.vTargetOffset = vTmp;
+		GST_StaticFunctions.GetVariableStore().scrptCamera.vTargetOffset = goCameraOffsets[0].GetComponent<TWEAK_CameraOffSet>().vCameraOffSet;
 		
 		if(offsetChanged != null) {
 			offsetChanged.Invoke();

@@ -206,7 +206,7 @@ public class LevelTests : GameTest
 		for ( int i = 0; i < 90 || Vector2.Angle( -goCamera.transform.forward, Vector3.right ) < 45; i++ )
 		{
 			Frame();
-			fMaxAngle = Mathf.Max( (int)Vector2.Angle( -goCamera.transform.forward, Vector3.right ), (int)fMaxAngle );
+			fMaxAngle = System.Math.Max( Vector2.Angle( -goCamera.transform.forward, Vector3.right ), fMaxAngle );
 		}
 		Assert.InRange( fMaxAngle, 40, 48 );
 
