@@ -357,8 +357,6 @@ namespace UnityEngine
 
 		public static float Cos( float _f ) { return (float)Math.Cos( _f ); }
 
-		public static float Floor( float _f ) { return (float)Math.Floor( _f ); }
-
 		public static float Round( float _f ) { return (float)Math.Round( _f, MidpointRounding.ToEven ); }
 
 		public static int Max( int _a, int _b ) { return Math.Max( _a, _b ); }
@@ -379,11 +377,6 @@ namespace UnityEngine
 		public static int seed
 		{
 			set { rndGenerator = new System.Random( value ); }
-		}
-
-		public static float value
-		{
-			get { return (float)rndGenerator.NextDouble(); }
 		}
 
 		public static int Range( int _min, int _max )

@@ -543,11 +543,6 @@ namespace UnityEngine
 			rotation = Quaternion.LookRotation( _worldPosition - position, Vector3.up );
 		}
 
-		public void LookAt( Transform _target )
-		{
-			LookAt( _target.position );
-		}
-
 		public bool IsChildOf( Transform _parent )
 		{
 			for ( Transform trsf = this; trsf != null; trsf = trsf.trsfParent )
