@@ -23,7 +23,7 @@ public class AI_Lift : MonoBehaviour
 
 	private delegate void	FState();
 
-	private int				iNbFloor;								// number of tfFloors
+	private int				iNbFloor;								// number of tvFloors
 
 	private Vector3			vCurFloorToGo;							// the next floor to go
 
@@ -223,9 +223,7 @@ public class AI_Lift : MonoBehaviour
 
 	private void Lifting()
 	{
-		Vector3 NewPosition = trsfCurTransform.position;
-		
-		Vector3 v = vCurFloorToGo - NewPosition;
+		Vector3 v = vCurFloorToGo - trsfCurTransform.position;
 		
 		// Arrival when within about 0.14 units (squared 0.02); a step never goes past the floor.
 		if( v.sqrMagnitude > 0.02f )

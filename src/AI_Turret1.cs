@@ -29,7 +29,7 @@ public class AI_Turret1 : AI_GameElement
 	
 	public GST_Particle.eParticles	eParticuleDie;
 	public GST_Particle.eParticles	eParticuleTakeDamage;
-	private int				iLayerMask;
+	private int				iBulletLayer;
 	private int				iPlayerLayerMask;
 	private int				iEnvironmentLayerMask;
 	private int				iCheckingLayermask;
@@ -47,8 +47,8 @@ public class AI_Turret1 : AI_GameElement
 	void	Start()
 	{
 		trsfAnchor = GST_StaticFunctions.getChildByName(gameObject, "AnchorPosition").transform;
-		iLayerMask = LayerMask.NameToLayer("BulletEnemy");
-		// Raycast masks are bit masks, so the layer indices are shifted; iLayerMask stays a plain
+		iBulletLayer = LayerMask.NameToLayer("BulletEnemy");
+		// Raycast masks are bit masks, so the layer indices are shifted; iBulletLayer stays a plain
 		// layer index because it is passed to bullets.
 		iPlayerLayerMask = 1 << LayerMask.NameToLayer("Player");
 		iEnvironmentLayerMask = 1 << LayerMask.NameToLayer("Environment");
@@ -122,7 +122,7 @@ public class AI_Turret1 : AI_GameElement
 			rdr.enabled = false;
 		
 		scrptWeapon.enabled = false;
-		scrptWeapon.Fire(false, iLayerMask);
+		scrptWeapon.Fire(false, iBulletLayer);
 		trsfTarget = null;
 		// Idle is entered at once so the turret stops aiming and firing on this frame.
 		StateMethod = EnterIdle;
@@ -205,7 +205,7 @@ public class AI_Turret1 : AI_GameElement
 			trsfTarget = null;
 			fSpottedTime = fSpotTime;
 			// Leaving range releases the trigger so the weapon stops shooting.
-			scrptWeapon.Fire(false, iLayerMask);
+			scrptWeapon.Fire(false, iBulletLayer);
 			StateMethod = new FState(EnterIdle);
 		}
 	}
@@ -253,7 +253,7 @@ public class AI_Turret1 : AI_GameElement
 	{
 		Debug.Log("SHOOT");
 		StateMethod = new FState(Fire);
-		scrptWeapon.Fire(true, iLayerMask);
+		scrptWeapon.Fire(true, iBulletLayer);
 		StateMethod.Invoke();
 	}
 	void	Fire()
@@ -262,12 +262,12 @@ public class AI_Turret1 : AI_GameElement
 		if(trsfTarget == null)
 		{
 			Debug.Log("FIRE");
-			scrptWeapon.Fire(false, iLayerMask);
+			scrptWeapon.Fire(false, iBulletLayer);
 		}
 		else if(LookAtTarget() > 5 || !IsSeeingPlayer())
 		{
 			// Out of sight or alignment the trigger is released until Follow sees the target again.
-			scrptWeapon.Fire(false, iLayerMask);
+			scrptWeapon.Fire(false, iBulletLayer);
 			StateMethod = new FState(EnterFollow);
 		}
 	}

@@ -303,7 +303,7 @@ public class TWEAK_Boss1_3Event : TWEAK_BossEvent
 
         for (int iRocket = 0; iRocket < iRockets; iRocket++)
         {
-            AI_Weapon scrptRandomTurret = lTurrets[UnityEngine.Random.Range(0, 6)];
+            AI_Weapon scrptRandomTurret = lTurrets[UnityEngine.Random.Range(0, lTurrets.Length)];
 
             if (scrptRandomTurret != null)
                 scrptRandomTurret.FireOnce(20);

@@ -22,7 +22,7 @@ public class TWEAK_FlyingBossExplode : TWEAK_BossExplode {
 	
 	//track that explosion is not start
 	//this numbe is inscreased after done the start method
-	private int _needBaseExplode;
+	private int iNeedBaseExplode;
 	
 	private bool bCanDie;
 		
@@ -34,13 +34,13 @@ public class TWEAK_FlyingBossExplode : TWEAK_BossExplode {
 		
 		scrptParticle = GST_StaticFunctions.GetVariableStore().scrptParticle;
 		
-		_needBaseExplode = 0;
+		iNeedBaseExplode = 0;
 	}
 	
 	public override void StartExplode () {
 		// DoExplode sets the flag to 1 and calls this again, which sends the second call to the
 		// base explosion.
-		if (_needBaseExplode == 1)
+		if (iNeedBaseExplode == 1)
 		{
 			base.StartExplode ();
 		}
@@ -70,7 +70,7 @@ public class TWEAK_FlyingBossExplode : TWEAK_BossExplode {
 		tweakBossEvent.StopSounds();
 		animation.CrossFade(animExplode,1.0f);
 		
-		_needBaseExplode = 1;
+		iNeedBaseExplode = 1;
 		StartExplode();
 	}
 	
