@@ -3,7 +3,7 @@ using Xunit;
 
 public class WeaponTests : GameTest
 {
-	private readonly AI_Weapon	scrptWeapon = null;
+	private readonly AI_Weapon	scrptWeapon;
 
 
 	/// <summary>
