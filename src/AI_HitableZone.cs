@@ -143,13 +143,16 @@ public class AI_HitableZone : AI_GameElement
 			{
 				// Names containing "RAND" are handed to the random player instead of a single
 				// one-shot sound.
-				if ( scrptSound != null && sSoundHit.Contains( "RAND" ) )
+				if ( scrptSound != null )
 				{
-					scrptSound.PlayRandomSound( sSoundHit );
-				}
-				else if ( scrptSound != null )
-				{
-					scrptSound.PlaySoundOneShot( sSoundHit );
+					if ( sSoundHit.Contains( "RAND" ) )
+					{
+						scrptSound.PlayRandomSound( sSoundHit );
+					}
+					else
+					{
+						scrptSound.PlaySoundOneShot( sSoundHit );
+					}
 				}
 
 				scrptParticle.CreateParticle( eHitParticle, _damagePosition );
