@@ -45,9 +45,8 @@ public static class Program
 				scrptTurret.trsfPlacer.gameObject.SendMessage( "OnTriggerEnter", colPlayer );
 			}
 
-			foreach ( Object oBullet in Object.FindObjectsOfType( typeof( AI_Bullet ) ) )
+			foreach ( AI_Bullet scrptBullet in Object.FindObjectsOfType( typeof( AI_Bullet ) ) )
 			{
-				AI_Bullet scrptBullet = (AI_Bullet)oBullet;
 				if ( Vector3.Distance( scrptBullet.transform.position, vPlayer ) < 0.7f )
 				{
 					scrptBullet.gameObject.SendMessage( "OnTriggerEnter", colPlayer );

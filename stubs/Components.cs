@@ -120,9 +120,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach ( Object o in FindObjectsOfType( typeof( Camera ) ) )
+				foreach ( Camera cam in FindObjectsOfType( typeof( Camera ) ) )
 				{
-					Camera cam = (Camera)o;
 					if ( cam.enabled && cam.tag == "MainCamera" )
 					{
 						return cam;
